@@ -1,0 +1,89 @@
+using GalveRia;
+using System.Runtime.CompilerServices;
+
+public enum Audio
+{
+    ANALOG,
+    HDMI,
+}
+
+public enum AudioInputSources
+{
+    NONE,
+    INPUT1_SDI1,
+    INPUT1_SDI2,
+    INPUT1_SDI3,
+    INPUT1_SDI4,
+    INPUT1_SDI5,
+    INPUT1_SDI6,
+    INPUT1_SDI7,
+    INPUT1_SDI8,
+    INPUT2_SDI1,
+    INPUT2_SDI2,
+    INPUT2_SDI3,
+    INPUT2_SDI4,
+    INPUT2_SDI5,
+    INPUT2_SDI6,
+    INPUT2_SDI7,
+    INPUT2_SDI8,
+    INPUT3_SDI1,
+    INPUT3_SDI2,
+    INPUT3_SDI3,
+    INPUT3_SDI4,
+    INPUT3_SDI5,
+    INPUT3_SDI6,
+    INPUT3_SDI7,
+    INPUT3_SDI8,
+    INPUT4_SDI1,
+    INPUT4_SDI2,
+    INPUT4_SDI3,
+    INPUT4_SDI4,
+    INPUT4_SDI5,
+    INPUT4_SDI6,
+    INPUT4_SDI7,
+    INPUT4_SDI8,
+    INPUT5_ANALOG,
+    INPUT5_HDMI1,
+    INPUT5_HDMI2,
+    INPUT6_ANALOG,
+    INPUT6_HDMI1,
+    INPUT6_HDMI2,
+    CLIPS1_LEFT,
+    CLIPS1_RIGHT,
+    CLIPS2_LEFT,
+    CLIPS2_RIGHT,
+    MIC1_LEFT,
+    MIC1_RIGHT,
+    LINE1_LEFT,
+    LINE1_RIGHT,
+    INPUT1_ANALOG,
+    INPUT1_HDMI1,
+    INPUT1_HDMI2,
+    INPUT2_ANALOG,
+    INPUT2_HDMI1,
+    INPUT2_HDMI2,
+    INPUT3_ANALOG,
+    INPUT3_HDMI1,
+    INPUT3_HDMI2
+}
+
+public enum AudioInputs
+{
+    PASSTHROUGH,
+    ANALOG,
+    DIGITAL,
+}
+
+public enum AudioOutputs
+{
+    NONE,
+    MIXER_MASTER,
+    MIXER_WEB,
+    CLIPS1,
+    CLIPS2,
+    MIXER_SOLO,
+    CLIPS1_2,
+    ANIMS1,
+    ANIMS2,
+    ANIMS1_2
+}

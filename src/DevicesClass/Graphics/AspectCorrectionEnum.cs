@@ -1,0 +1,8 @@
+public enum AspectCorrection
+{
+    NONE,
+    BOX,
+    FOURTEEN_BY_NINE,
+    CROP,
+    CUSTOM
+}

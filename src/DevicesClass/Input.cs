@@ -1,0 +1,7 @@
+public enum CascadedInputs
+{
+    ONE_TWO,
+    THREE_FOUR,
+    FIVE_SIX,
+    SEVEN_EIGHT
+}

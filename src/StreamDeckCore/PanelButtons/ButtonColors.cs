@@ -1,0 +1,10 @@
+public enum ButtonColors
+{
+    WHITE,
+    ORANGE,
+    RED,
+    GREEN,
+    PURPLE,
+    BLUE,
+    YELLOW,
+}
