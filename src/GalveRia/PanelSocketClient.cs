@@ -186,7 +186,7 @@ public void OnDataReceived(IAsyncResult asyn) {
 					} catch (Exception exp) {
 						Debug.WriteLine(exp.Message);
 					}
-					if (content.IndexOf("\0") > 0) {
+					if (content.IndexOf('\0') > 0) {
 						if (DataReceived != null) {
 						    if ((content.Length > 40 || content.Contains("PANELLIMIT")) || content.Contains("PANELLICENSE")) {
                                 _lastActivity = DateTime.Now;

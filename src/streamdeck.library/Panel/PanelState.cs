@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Xml;
+using GalveRia;
 
 public class PanelState
 {
