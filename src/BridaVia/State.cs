@@ -369,6 +369,7 @@ public class State
         show_path = state.ShowPath; 
         preview_src = state.PreviewSource;
         program_src = state.ProgramSource;
+        background_color = state.BackgroundColor;
         transition_preview = state.TransitionPreview;
         wipe_pattern = state.WipePattern;
         wipe_reverse = state.GetReverseOn(1);  
@@ -430,6 +431,7 @@ public class State
         fade_to_black = state.FadeToBlack;
         cur_effect_index = state.CurEffectIndex;
         cur_effect_btn_img = state.CurEffectBtnImg;
+        cur_effect_btn_flex_img = state.CurEffectBtnFlexImg;
         dve1_on = state.Dve1On;
         dve2_on = state.Dve2On;
         dve3_on = state.Dve3On;
@@ -501,6 +503,9 @@ public class State
         key1_trans_rate = state.Key1TransRate;
         key2_trans_rate = state.Key2TransRate;
         key3_trans_rate = state.Key3TransRate;
+        key4_trans_rate = state.Key4TransRate;
+        key5_trans_rate = state.Key5TransRate;
+        key6_trans_rate = state.Key6TransRate;
 
         transition_aspect = state.TransitionAspect;
         transition_aspect_me1 = state.TransitionAspectME1;
@@ -653,16 +658,17 @@ public class State
         key6_program_me1 = state.Key6ProgramME1;
         cur_effect_index_me1 = state.CurEffectIndexME1;
         cur_effect_btn_img_me1 = state.CurEffectBtnImgME1;
+        cur_effect_btn_flex_img_me1 = state.CurEffectBtnFlexImgME1;
 
         key_priority = state.KeyPriority;
         key_priority_me1 = state.KeyPriorityME1;
 
-        menuIndexTable = state.getMenuIndexTable();
-        clipPlayingTable = state.getClipPlayingTable();
-        logoPlayingTable = state.getLogoPlayingTable();
-        auxKeyStates = state.getAuxKeyStates();
-        titlePlayingTable = state.getTitlePlayingTable();
-        stillPlayingTable = state.getStillPlayingTable();
+        menuIndexTable = (Hashtable)state.getMenuIndexTable().Clone();
+        clipPlayingTable = (Hashtable)state.getClipPlayingTable().Clone();
+        logoPlayingTable = (Hashtable)state.getLogoPlayingTable().Clone();
+        auxKeyStates = (Hashtable)state.getAuxKeyStates().Clone();
+        titlePlayingTable = (Hashtable)state.getTitlePlayingTable().Clone();
+        stillPlayingTable = (Hashtable)state.getStillPlayingTable().Clone();
     }
     public void SetLastSelectedIndex(Guid panelId, Guid menuId, int display, int index)
     {

@@ -40,7 +40,7 @@ namespace GalveRia
 				//When pressing the ME2 NAMES button, the ME2 requirements need to be met first
 				//defined in the Panel Control UI. Using SettingsModel.ButtonType == 242 will work
 				//only after buttons are populated via the plugin settings modal.
-				if (SettingsModel.ButtonType == (int)Commands.ME2_NAMES_BTN_PRESSED)
+				if (SettingsModel.ButtonType == (int)Commands.SET_ME2_NAMES_SRC)
                 {
 					//Only send command if ME2 is off
 					PanelState pState = stateManager.GetCurPanelState();

@@ -57,7 +57,7 @@ public class PanelSocketClient
 	public int SingltonAge()
 	{
 		if (singletonCreated != DateTime.MinValue) {
-			return (DateTime.Now - singletonCreated).Seconds;
+			return (int)(DateTime.Now - singletonCreated).TotalSeconds;
 		}
 		return -1;
 	}
@@ -187,6 +187,7 @@ public void OnDataReceived(IAsyncResult asyn) {
 						Debug.WriteLine(exp.Message);
 					}
 					if (content.IndexOf('\0') > 0) {
+						content = content.Substring(0, content.LastIndexOf('\0') + 1); // the rest is the start of the next message
 						if (DataReceived != null) {
 						    if ((content.Length > 40 || content.Contains("PANELLIMIT")) || content.Contains("PANELLICENSE")) {
                                 _lastActivity = DateTime.Now;
@@ -201,7 +202,7 @@ public void OnDataReceived(IAsyncResult asyn) {
 						state.workSocket.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(OnDataReceived), state);
 						return;
 					}
-					state.sb.Clear();
+					state.sb.Remove(0, state.sb.ToString().LastIndexOf('\0') + 1);
 					state.workSocket.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(OnDataReceived), state);
 				}
 			}

@@ -24,22 +24,26 @@ public class PanelSocketClientFactory
 			if (!_sockets.ContainsKey(id)) {
 				_sockets.Add(id, new PanelSocketClient(id));
 			}
+			return _sockets[id];
 		}
-		return _sockets[id];
 	}
 
 	public void DestroySocket(string id) {
-		if (_sockets.ContainsKey(id)) {
-			_sockets[id].UnsubscribeAll();
-			_sockets[id].DisconnectClient();
-			_sockets.Remove(id);
+		lock (_sockets) {
+			if (_sockets.ContainsKey(id)) {
+				_sockets[id].UnsubscribeAll();
+				_sockets[id].DisconnectClient();
+				_sockets.Remove(id);
+			}
 		}
 	}
 
 	public void DestroyInactiveSockets() {
-		foreach (var item in new List<KeyValuePair<string, PanelSocketClient>>(_sockets)) {
-			if (!item.Value.IsConnected() || item.Value.ActivityAge > 3600 || item.Value.Age > 24 * 3600) {
-				DestroySocket(item.Key);
+		lock (_sockets) {
+			foreach (var item in new List<KeyValuePair<string, PanelSocketClient>>(_sockets)) {
+				if (!item.Value.IsConnected() || item.Value.ActivityAge > 3600 || item.Value.Age > 24 * 3600) {
+					DestroySocket(item.Key);
+				}
 			}
 		}
 	}

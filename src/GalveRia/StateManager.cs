@@ -15,7 +15,7 @@ namespace GalveRia
         private static State state = null;
         private static State prevState = null;
 
-        private static string xmlReceived = "";
+        private static Dictionary<string, string> xmlReceivedTable = new Dictionary<string, string>();
 
         private static int numSourcesPerRow = 16;
 
@@ -57,16 +57,16 @@ namespace GalveRia
             bool stateChanged = false;
             bool panelStateChanged = false;
             string origXml = xml;
-            xmlReceived = xmlReceived + xml;
+            xmlReceivedTable[socketId] = (xmlReceivedTable.ContainsKey(socketId) ? xmlReceivedTable[socketId] : "") + xml;
 
-            xml = xmlReceived;
+            xml = xmlReceivedTable[socketId];
             xml = xml.Replace("\0", "");
             if (xml.Length > 0 && xml.Substring(xml.Length - 1).Equals(">")) // Received full XML string, builds off of previous incomplete string
             {
                 xml = "<ROOT>" + xml + "</ROOT>";
                 if (TestXMl(xml)) // Checks if XML is a valid XML format
                 {
-                    xmlReceived = ""; // Reset received string to empty
+                    xmlReceivedTable[socketId] = ""; // Reset received string to empty
                 }
                 else
                     return 0;
@@ -152,13 +152,13 @@ namespace GalveRia
                                 }
                             }
                         }
-                        xmlReceived = "";
+                        xmlReceivedTable[socketId] = "";
                     }
                     catch (XmlException)
                     {
                         // Not all of the XML has been received, keep what has been received and add it to the new XML with the next data packet received.
-                        if (xmlReceived.Length == 0)
-                            xmlReceived = origXml;
+                        if (xmlReceivedTable[socketId].Length == 0)
+                            xmlReceivedTable[socketId] = origXml;
                     }
                 }
 
@@ -183,7 +183,7 @@ namespace GalveRia
         {
             if (categoryNodes.Count > 0)
             {
-                XmlNode node = categoryNodes[0];
+                XmlNode node = categoryNodes[categoryNodes.Count - 1];
                 XmlNodeList buttonNodes = node.SelectNodes("BUTTONITEM");
                 if (buttonNodes.Count == 0)
                 {
@@ -212,7 +212,7 @@ namespace GalveRia
         {
             if (memoryNodes.Count > 0)
             {
-                XmlNode node = memoryNodes[0];
+                XmlNode node = memoryNodes[memoryNodes.Count - 1];
                 XmlNodeList buttonNodes = node.SelectNodes("BUTTONITEM");
                 if (buttonNodes.Count == 0)
                 {
@@ -254,7 +254,7 @@ namespace GalveRia
         {
             if (sourceDeviceNodes.Count > 0)
             {
-                XmlNode node = sourceDeviceNodes[0];
+                XmlNode node = sourceDeviceNodes[sourceDeviceNodes.Count - 1];
                 XmlNodeList deviceNodes = node.SelectNodes("DEVICE");
                 if (deviceNodes.Count == 0)
                 {
@@ -285,7 +285,7 @@ namespace GalveRia
         {
             if (menuNodes.Count > 0)
             {
-                XmlNode node = menuNodes[0];
+                XmlNode node = menuNodes[menuNodes.Count - 1];
                 XmlNodeList childNodes = node.ChildNodes;
                 if (childNodes.Count > 0)
                 {

@@ -63,25 +63,32 @@ namespace GalveRia.Tests
         }
 
         [Fact]
-        public void KeyUp_Me2NamesKeyFirstTurnsMe2NamesOnWhenTheyAreOff()
+        public void KeyUp_Me2MacroKeyFirstTurnsMe2NamesOnWhenTheyAreOff()
         {
-            int me2Names = (int)Commands.ME2_NAMES_BTN_PRESSED;
+            int macro = (int)Commands.SET_ME2_NAMES_SRC;
             int mark = fx.Appear("me2sync", Commands.SET_PROGRAM_SOURCE, "41");
-            fx.Appear("me2names", Commands.ME2_NAMES_BTN_PRESSED, "3");
+            fx.Appear("me2macro", Commands.SET_ME2_NAMES_SRC, "3");
+            fx.Appear("me2names", Commands.ME2_NAMES_BTN_PRESSED, "1");
 
             fx.SendPanel("<STATETREE><ST ID=\"1\">41</ST><PS ID=\"37\">0</PS></STATETREE>");
             fx.WaitForColour(mark, "me2sync", "Red");
             int panelMark = fx.PanelMark();
-            fx.Send("keyUp", "me2names", me2Names, "3");
-            int sent = fx.WaitForPanel(panelMark, "<COMMAND ID='240'>3</COMMAND>");
+            fx.Send("keyUp", "me2macro", macro, "3");
+            int sent = fx.WaitForPanel(panelMark, "<COMMAND ID='242'>3</COMMAND>");
             Assert.Contains("<COMMAND ID='240'>0</COMMAND>", fx.PanelMessages(panelMark).Take(sent - panelMark));
+
+            // the ME2 names key itself sends only its own command
+            panelMark = fx.PanelMark();
+            fx.Send("keyUp", "me2names", (int)Commands.ME2_NAMES_BTN_PRESSED, "1");
+            sent = fx.WaitForPanel(panelMark, "<COMMAND ID='240'>1</COMMAND>");
+            Assert.DoesNotContain("<COMMAND ID='240'>0</COMMAND>", fx.PanelMessages(panelMark).Take(sent - panelMark));
 
             mark = fx.Mark();
             fx.SendPanel("<STATETREE><ST ID=\"1\">42</ST><PS ID=\"37\">1</PS></STATETREE>");
             fx.WaitForColour(mark, "me2sync", "Grey");
             panelMark = fx.PanelMark();
-            fx.Send("keyUp", "me2names", me2Names, "3");
-            sent = fx.WaitForPanel(panelMark, "<COMMAND ID='240'>3</COMMAND>");
+            fx.Send("keyUp", "me2macro", macro, "3");
+            sent = fx.WaitForPanel(panelMark, "<COMMAND ID='242'>3</COMMAND>");
             Assert.DoesNotContain("<COMMAND ID='240'>0</COMMAND>", fx.PanelMessages(panelMark).Take(sent - panelMark));
         }
 

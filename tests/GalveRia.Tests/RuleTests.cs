@@ -22,8 +22,26 @@ namespace GalveRia.Tests
         public void ParseXML_WaitsForTheRestOfASplitMessage()
         {
             Assert.Equal(0, stateManager.ParseXML("<STATETREE><ST ID=\"1\">51</ST>", socketId));
+            // another connection's whole message, in between, is not joined to this one's part
+            Assert.Equal(1, stateManager.ParseXML("<STATETREE><ST ID=\"1\">61</ST><ST ID=\"57\">0</ST></STATETREE>", Guid.NewGuid().ToString()));
             Assert.Equal(1, stateManager.ParseXML("<ST ID=\"57\">0</ST></STATETREE>\0", socketId));
             Assert.Equal(51, stateManager.GetCurState().ProgramSource);
+        }
+
+        [Fact]
+        public void ParseXML_EachStateKeepsWhatTheLastOneHadAndLeavesItAsItWas()
+        {
+            stateManager.ParseXML("<STATETREE><ST ID=\"1\">71</ST><ST ID=\"3\">255</ST><ST ID=\"268\">4</ST><ST ID=\"269\">5</ST>"
+                + "<ST ID=\"270\">6</ST><ST ID=\"66\">Wipe</ST><ST ID=\"340\">Mix</ST></STATETREE>", socketId);
+            State first = stateManager.GetCurState();
+            stateManager.ParseXML("<STATETREE><ST ID=\"1\">72</ST><ST ID=\"283\">1</ST></STATETREE>", socketId);
+            State next = stateManager.GetCurState();
+
+            Assert.Equal(255, next.BackgroundColor);
+            Assert.Equal(new[] { 4.0, 5.0, 6.0 }, new[] { next.Key4TransRate, next.Key5TransRate, next.Key6TransRate });
+            Assert.Equal(new[] { "Wipe", "Mix" }, new[] { next.CurEffectBtnFlexImg, next.CurEffectBtnFlexImgME1 });
+            Assert.True(next.GetAuxKeyState(1, 1));
+            Assert.False(first.GetAuxKeyState(1, 1));
         }
 
         [Fact]
@@ -52,6 +70,16 @@ namespace GalveRia.Tests
             Assert.Equal("Mem C", stateManager.GetMemoriesList()[0].ItemName);
             Assert.Null(stateManager.GetMemoriesList()[1].ItemName);
             Assert.Equal(new[] { "Menu C" }, stateManager.GetCurMenu().Cast<ButtonItem>().Select(item => item.ItemName));
+
+            // two whole messages in one read: each later list stands
+            stateManager.ParseXML("<CATEGORYLIST><BI>Cat D</BI></CATEGORYLIST><SOURCEDEVICELIST><DV POSITION=\"1\">Dev D</DV></SOURCEDEVICELIST>"
+                + "<MEMORIESLIST><BI INDEX=\"0\">Mem D</BI></MEMORIESLIST><MENU><BI MENUINDEX=\"0\">Menu D</BI></MENU>\0"
+                + "<CATEGORYLIST><BI>Cat E</BI></CATEGORYLIST><SOURCEDEVICELIST><DV POSITION=\"1\">Dev E</DV></SOURCEDEVICELIST>"
+                + "<MEMORIESLIST><BI INDEX=\"0\">Mem E</BI></MEMORIESLIST><MENU><BI MENUINDEX=\"0\">Menu E</BI></MENU>\0", socketId);
+            Assert.Equal(new[] { "Cat E" }, stateManager.GetCategoryList().Select(item => item.ItemName));
+            Assert.Equal(new[] { "Dev E" }, stateManager.GetSrcDeviceList().Select(device => device.ItemName));
+            Assert.Equal("Mem E", stateManager.GetMemoriesList()[0].ItemName);
+            Assert.Equal(new[] { "Menu E" }, stateManager.GetCurMenu().Cast<ButtonItem>().Select(item => item.ItemName));
         }
 
         [Theory]
@@ -75,7 +103,7 @@ namespace GalveRia.Tests
         }
 
         [Fact]
-        public void PanelSocket_TakesNulEndedMessagesWholeDropsShortOnesAndRemovesWhatXmlForbids()
+        public void PanelSocket_TakesNulEndedMessagesWholeKeepsTheNextOnesStartDropsShortOnesAndRemovesWhatXmlForbids()
         {
             int mark = fx.Appear("framing", Commands.FLEX_BTN_PRESSED, "1");
 
@@ -91,6 +119,13 @@ namespace GalveRia.Tests
             fx.SendPanel("<MENU><BI MENUINDEX=\"0\">After</BI></MENU>");
             fx.WaitForTitle(mark, "framing", "After");
             Assert.DoesNotContain(fx.Messages(mark, "setTitle", "framing"), message => fx.Title(message) == "Short n\name");
+
+            // a read that ends one message and starts the next; the next one counts once its rest arrives
+            mark = fx.Mark();
+            fx.SendPanelRaw("<MENU><BI MENUINDEX=\"0\">First</BI></MENU>\0<MENU><BI MENUINDEX=\"0\">Sec");
+            Thread.Sleep(200);
+            fx.SendPanelRaw("ond</BI></MENU>\0");
+            fx.WaitForTitle(mark, "framing", "Second");
         }
 
         [Fact]

@@ -579,6 +579,7 @@ public class PanelState
 
     // Our XML constructor
     public PanelState(XmlNodeList panelStateNodes)
+        : this()
     {
         buildStateFromXML(panelStateNodes);
     }
@@ -594,6 +595,8 @@ public class PanelState
     public PanelState(PanelState panelState)
         : this()
     {
+        panelType = panelState.PanelType;
+        isScripts = panelState.IsScripts;
         flexLevelArray.Clear();
 
         for (int i = 0; i < 15; i++)
@@ -723,6 +726,7 @@ public class PanelState
         }
 
         category_selected = -1;
+        category_selected2 = -1;
         flex_level = 0;
         flex_level2 = 0;
         flex_ondeck = -1;
@@ -756,6 +760,11 @@ public class PanelState
         knob_position3 = 0.0;
         knob_position4 = 0.0;
         saved_knob_position1 = 0.0;
+        knob_position1_2 = 0.0;
+        knob_position2_2 = 0.0;
+        knob_position3_2 = 0.0;
+        knob_position4_2 = 0.0;
+        saved_knob_position1_2 = 0.0;
         cur_to_index = 0;
         shift_on = false;
         panel_mode = 0;
