@@ -1569,65 +1569,65 @@ public class PanelState
                 {
                     innerText = node.InnerText;
 
-                    switch (foundID)
+                    switch ((PanelStates)foundID)
                     {
-                        case 0:
+                        case PanelStates.CATEGORY_SELECTED:
                             SetCategorySelected(1, int.Parse(innerText));
                             break;
 
-                        case 49:
+                        case PanelStates.CATEGORY_SELECTED2:
                             SetCategorySelected(2, int.Parse(innerText));
                             break;
 
-                        case 1:
+                        case PanelStates.FLEX_LEVEL:
                             SetFlexLevel(1, int.Parse(innerText));
                             break;
 
-                        case 44:
+                        case PanelStates.FLEX_LEVEL2:
                             SetFlexLevel(2, int.Parse(innerText));
                             break;
 
-                        case 2:
+                        case PanelStates.FLEX_ONDECK:
                             FlexOnDeck = int.Parse(innerText);
                             break;
 
-                        case 3:
+                        case PanelStates.FLEX_SELECTED:
                             SetFlexSelected(1, int.Parse(innerText));
                             break;
 
-                        case 43:
+                        case PanelStates.FLEX_SELECTED2:
                             SetFlexSelected(2, int.Parse(innerText));
                             break;
 
-                        case 4:
+                        case PanelStates.CUR_MENU_ID:
                             SetCurMenuId(1, new Guid(innerText));
                             break;
 
-                        case 42:
+                        case PanelStates.CUR_MENU_ID2:
                             SetCurMenuId(2, new Guid(innerText));
                             break;
 
-                        case 5:
+                        case PanelStates.MAIN_TEXT:
                             SetMainText(1, innerText);
                             break;
 
-                        case 6:
+                        case PanelStates.LINE2_TEXT:
                             SetLine2Text(1, innerText);
                             break;
 
-                        case 63:
+                        case PanelStates.MEMORY_TEXT_LINE1:
                             MemoryText1 = innerText;
                             break;
 
-                        case 64:
+                        case PanelStates.MEMORY_TEXT_LINE2:
                             MemoryText2 = innerText;
                             break;
 
-                        case 67:
+                        case PanelStates.MEMORY_CLOCK_TEXT:
                             MemoryClockText = innerText;
                             break;
 
-                        case 7:
+                        case PanelStates.KNOB_TEXT1:
                             if (innerText.Equals(GetMainText(1)))
                             {
                                 SetKnobText1(1, " ");
@@ -1638,7 +1638,7 @@ public class PanelState
                             }
                             break;
 
-                        case 8:
+                        case PanelStates.KNOB_TEXT2:
                             if (innerText.Equals(GetMainText(1)))
                             {
                                 SetKnobText2(1, " ");
@@ -1649,7 +1649,7 @@ public class PanelState
                             }
                             break;
 
-                        case 9:
+                        case PanelStates.KNOB_TEXT3:
                             if (innerText.Equals(GetMainText(1)))
                             {
                                 SetKnobText3(1, " ");
@@ -1660,7 +1660,7 @@ public class PanelState
                             }
                             break;
 
-                        case 38:
+                        case PanelStates.KNOB_TEXT4:
                             if (innerText.Equals(GetMainText(1)))
                             {
                                 SetKnobText4(1, " ");
@@ -1671,19 +1671,19 @@ public class PanelState
                             }
                             break;
 
-                        case 10:
+                        case PanelStates.CLOCK_TEXT:
                             SetClockText(1, innerText);
                             break;
 
-                        case 28:
+                        case PanelStates.MAIN_TEXT2:
                             SetMainText(2, innerText);
                             break;
 
-                        case 29:
+                        case PanelStates.LINE2_TEXT2:
                             SetLine2Text(2, innerText);
                             break;
 
-                        case 30:
+                        case PanelStates.KNOB_TEXT1_2:
                             if (innerText.Equals(GetMainText(2)))
                             {
                                 SetKnobText1(2, " ");
@@ -1694,7 +1694,7 @@ public class PanelState
                             }
                             break;
 
-                        case 31:
+                        case PanelStates.KNOB_TEXT2_2:
                             if (innerText.Equals(GetMainText(2)))
                             {
                                 SetKnobText2(2, " ");
@@ -1705,7 +1705,7 @@ public class PanelState
                             }
                             break;
 
-                        case 32:
+                        case PanelStates.KNOB_TEXT3_2:
                             if (innerText.Equals(GetMainText(2)))
                             {
                                 SetKnobText3(2, " ");
@@ -1716,7 +1716,7 @@ public class PanelState
                             }
                             break;
 
-                        case 39:
+                        case PanelStates.KNOB_TEXT4_2:
                             if (innerText.Equals(GetMainText(2)))
                             {
                                 SetKnobText4(2, " ");
@@ -1727,187 +1727,187 @@ public class PanelState
                             }
                             break;
 
-                        case 33:
+                        case PanelStates.CLOCK_TEXT2:
                             SetClockText(2, innerText);
                             break;
 
-                        case 11:
+                        case PanelStates.SLIDER_POSITION:
                             SliderPosition = double.Parse(innerText, System.Globalization.NumberFormatInfo.InvariantInfo);
                             break;
 
-                        case 27:
+                        case PanelStates.SLIDER_POSITION_ME1:
                             SliderPositionME1 = double.Parse(innerText, System.Globalization.NumberFormatInfo.InvariantInfo);
                             break;
 
-                        case 12:
+                        case PanelStates.KNOB_POSITION1:
                             SetKnobPosition1(1, double.Parse(innerText, System.Globalization.NumberFormatInfo.InvariantInfo));
                             break;
 
-                        case 13:
+                        case PanelStates.KNOB_POSITION2:
                             SetKnobPosition2(1, double.Parse(innerText, System.Globalization.NumberFormatInfo.InvariantInfo));
                             break;
 
-                        case 14:
+                        case PanelStates.KNOB_POSITION3:
                             SetKnobPosition3(1, double.Parse(innerText, System.Globalization.NumberFormatInfo.InvariantInfo));
                             break;
 
-                        case 40:
+                        case PanelStates.KNOB_POSITION4:
                             SetKnobPosition4(1, double.Parse(innerText, System.Globalization.NumberFormatInfo.InvariantInfo));
                             break;
 
-                        case 45:
+                        case PanelStates.KNOB_POSITION1_2:
                             SetKnobPosition1(2, double.Parse(innerText, System.Globalization.NumberFormatInfo.InvariantInfo));
                             break;
 
-                        case 46:
+                        case PanelStates.KNOB_POSITION2_2:
                             SetKnobPosition2(2, double.Parse(innerText, System.Globalization.NumberFormatInfo.InvariantInfo));
                             break;
 
-                        case 47:
+                        case PanelStates.KNOB_POSITION3_2:
                             SetKnobPosition3(2, double.Parse(innerText, System.Globalization.NumberFormatInfo.InvariantInfo));
                             break;
 
-                        case 48:
+                        case PanelStates.KNOB_POSITION4_2:
                             SetKnobPosition4(2, double.Parse(innerText, System.Globalization.NumberFormatInfo.InvariantInfo));
                             break;
 
-                        case 15:
+                        case PanelStates.PANEL_MODE:
                             SetPanelMode(1, int.Parse(innerText));
                             break;
 
-                        case 41:
+                        case PanelStates.PANEL_MODE2:
                             SetPanelMode(2, int.Parse(innerText));
                             break;
 
-                        case 16:
+                        case PanelStates.CUR_TO_INDEX:
                             CurToIndex = int.Parse(innerText);
                             break;
 
-                        case 25:
+                        case PanelStates.SOURCE_ATTRIBUTES_INDEX:
                             SourceAttributesIndex = int.Parse(innerText);
                             break;
 
-                        case 61:
+                        case PanelStates.SOURCE_ATTRIBUTES_INDEX2:
                             SourceAttributesIndex2 = int.Parse(innerText);
                             break;
 
-                        case 17:
+                        case PanelStates.DVE_MODE:
                             DveMode = int.Parse(innerText);
                             break;
 
-                        case 21:
+                        case PanelStates.DVE_CROP_MODE:
                             DveCropMode = int.Parse(innerText);
                             break;
 
-                        case 73:
+                        case PanelStates.CHROMA_CROP_MODE:
                             ChromaCropMode = int.Parse(innerText);
                             break;
 
-                        case 18:
+                        case PanelStates.IS_PLAYING:
                             SetIsPlaying(1, int.Parse(innerText));
                             break;
 
-                        case 53:
+                        case PanelStates.IS_PLAYING2:
                             SetIsPlaying(2, int.Parse(innerText));
                             break;
 
-                        case 19:
+                        case PanelStates.IS_REVERSED:
                             SetIsReversed(1, int.Parse(innerText));
                             break;
 
-                        case 62:
+                        case PanelStates.IS_REVERSED2:
                             SetIsReversed(2, int.Parse(innerText));
                             break;
 
-                        case 68:
+                        case PanelStates.REWIND_ON:
                             SetRewindOn(1, int.Parse(innerText));
                             break;
 
-                        case 69:
+                        case PanelStates.REWIND_ON2:
                             SetRewindOn(2, int.Parse(innerText));
                             break;
 
-                        case 70:
+                        case PanelStates.FAST_FORWARD_ON:
                             SetFastForwardOn(1, int.Parse(innerText));
                             break;
 
-                        case 71:
+                        case PanelStates.FAST_FORWARD_ON2:
                             SetFastForwardOn(2, int.Parse(innerText));
                             break;
 
-                        case 22:
+                        case PanelStates.KEY_4_CONTROLS:
                             Key4Controls = (innerText == "1") ? true : false;
                             break;
 
-                        case 23:
+                        case PanelStates.KEY_5_CONTROLS:
                             Key5Controls = (innerText == "1") ? true : false;
                             break;
 
-                        case 24:
+                        case PanelStates.KEY_6_CONTROLS:
                             Key6Controls = (innerText == "1") ? true : false;
                             break;
 
-                        case 34:
+                        case PanelStates.CUR_JOYSTICK_BTN_IMG:
                             CurJoystickBtnImg = innerText;
                             break;
 
-                        case 35:
+                        case PanelStates.CUR_JOYSTICK_BTN_FLEX_IMG:
                             CurJoystickBtnFlexImg = innerText;
                             break;
 
-                        case 36:
+                        case PanelStates.ME1_NAMES_ON:
                             ME1NamesOn = (innerText == "1") ? true : false;
                             break;
 
-                        case 37:
+                        case PanelStates.ME2_NAMES_ON:
                             ME2NamesOn = (innerText == "1") ? true : false;
                             break;
 
-                        case 59:
+                        case PanelStates.MACRO_PAUSED:
                             MacroPaused = (innerText == "1") ? true : false;
                             break;
 
-                        case 60:
+                        case PanelStates.MACRO_PAUSED2:
                             MacroPaused2 = (innerText == "1") ? true : false;
                             break;
 
-                        case 50:
+                        case PanelStates.HOLD_A:
                             HoldA = (innerText == "1") ? true : false;
                             break;
 
-                        case 51:
+                        case PanelStates.HOLD_B:
                             HoldB = (innerText == "1") ? true : false;
                             break;
 
-                        case 56:
+                        case PanelStates.RATES_ON:
                             InRates = (innerText == "1") ? true : false;
                             break;
 
-                        case 57:
+                        case PanelStates.ME1_MEM_ON:
                             ME1Mem = (innerText == "1") ? true : false;
                             break;
 
-                        case 58:
+                        case PanelStates.ME2_MEM_ON:
                             ME2Mem = (innerText == "1") ? true : false;
                             break;
 
-                        case 52:
+                        case PanelStates.JOYSTICK_DEVICE:
                             JoyStickDevice = int.Parse(innerText);
                             break;
 
-                        case 65:
+                        case PanelStates.ME1_KEY_PRIORITY_MODE:
                             ME1KeyPriorityMode = int.Parse(innerText);
                             break;
 
-                        case 66:
+                        case PanelStates.ME2_KEY_PRIORITY_MODE:
                             ME2KeyPriorityMode = int.Parse(innerText);
                             break;
 
-                        case 72:
+                        case PanelStates.MAIN_BUS_ME:
                             MainBusME = int.Parse(innerText);
                             break;
 
-                        case 20:
+                        case PanelStates.SHIFT_ON:
                             ShiftOn = (innerText == "1") ? true : false;
                             break;
 
