@@ -30,7 +30,7 @@ namespace GalveRia
 			if (socketClient != null && socketClient.IsConnected())
 			{
 
-				if(SettingsModel.ButtonType == 71)
+				if(SettingsModel.ButtonType == (int)Commands.PING)
                 {
 					//Test only: shows a fixed image on the key
 					await Manager.SetImageAsync(args.context, "c:\\Graphics\\cg\\bmps\\TitleTwo 2.PNG");
