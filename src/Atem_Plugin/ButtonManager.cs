@@ -323,7 +323,7 @@ namespace GalveRia
                 btnImg = @"images/buttons/Green_Gradient_Button.png";
             }
 
-            string snapshot = GalveRia.ButtonManager.GetImageThumbnail(device.ItemName, Manager, context);
+            string snapshot = GetImageThumbnail(device.ItemName, Manager, context);
             if (!snapshot.Equals(string.Empty))
             {
                 btnText = Path.GetFileNameWithoutExtension(snapshot);

@@ -160,10 +160,9 @@ public class PanelSocketClient
 	public void WaitForData(Socket handler) {
 		try {
 			// Create the state object.  
-			Guid id = Guid.NewGuid();
 			StateObject state = new StateObject {
 				workSocket = handler,
-				id = id
+				id = Guid.NewGuid()
 			};
 			m_clientSocket.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(OnDataReceived), state);
 		} catch (SocketException) {
@@ -223,7 +222,7 @@ public void OnDataReceived(IAsyncResult asyn) {
 		// Convert string to byte data
 		try {
 			string finalText = text + "\0";
-			byte[] byData = System.Text.Encoding.ASCII.GetBytes(finalText);
+			byte[] byData = Encoding.ASCII.GetBytes(finalText);
 			// Send data over socket
 			if (m_clientSocket != null) {
 				m_clientSocket.Send(byData);

@@ -12,7 +12,7 @@ public class PanelSocketClientFactory
 		}
 	}
 
-	private Dictionary<string,PanelSocketClient> _sockets = new System.Collections.Generic.Dictionary<string,PanelSocketClient>();
+	private Dictionary<string,PanelSocketClient> _sockets = new Dictionary<string,PanelSocketClient>();
 
 	public PanelSocketClientFactory()
 	{
