@@ -176,7 +176,10 @@ namespace GalveRia
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                Manager.LogMessageAsync("", "Error updating buttons: " + ex.Message + "\n" + ex.StackTrace);
+            }
         }
 
         private void UpdateSourceButtonText(ConnectionManager Manager, StateManager stateManager, string context, string buttonVal)
