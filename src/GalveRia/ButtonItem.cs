@@ -56,7 +56,7 @@ public class ButtonItem
         if (node.Attributes["COMMANDID"] != null) CommandID = Int32.Parse(node.Attributes["COMMANDID"].Value);
         if (node.Attributes["MENUID"] != null) MenuID = new Guid(node.Attributes["MENUID"].Value);
         if (node.Attributes["MENUINDEX"] != null) MenuIndex = Int32.Parse(node.Attributes["MENUINDEX"].Value);
-        if (node.Attributes["INDEX"] != null) MenuIndex = Int32.Parse(node.Attributes["INDEX"].Value);
+        else if (node.Attributes["INDEX"] != null) MenuIndex = Int32.Parse(node.Attributes["INDEX"].Value);
 
         ItemName = node.InnerText;
         if (ItemName == null) ItemName = "";

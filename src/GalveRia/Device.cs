@@ -24,7 +24,7 @@ public class Device : ButtonItem
 		if (node.Attributes["COMMANDID"] != null) CommandID = Int32.Parse(node.Attributes["COMMANDID"].Value);
 		if (node.Attributes["MENUID"] != null) MenuID = new Guid(node.Attributes["MENUID"].Value);
 		if (node.Attributes["MENUINDEX"] != null) MenuIndex = Int32.Parse(node.Attributes["MENUINDEX"].Value);
-		if (node.Attributes["INDEX"] != null) MenuIndex = Int32.Parse(node.Attributes["INDEX"].Value);
+		else if (node.Attributes["INDEX"] != null) MenuIndex = Int32.Parse(node.Attributes["INDEX"].Value);
 		if (node.Attributes["TYPE"] != null) DevType = Int32.Parse(node.Attributes["TYPE"].Value);
 		if (node.Attributes["NUMBER"] != null) DevNumber = Int32.Parse(node.Attributes["NUMBER"].Value);
 		if (node.Attributes["POSITION"] != null) DevPosition = Int32.Parse(node.Attributes["POSITION"].Value);

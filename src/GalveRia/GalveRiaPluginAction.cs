@@ -84,17 +84,20 @@ namespace GalveRia
 		{
 			if (data.Length > 23 || data.Contains("PANELLIMIT"))
 			{    //DataReceived may sometimes be called with a partial panel status
-				int updateType = stateManager.ParseXML(data, socketId);
-				if (updateType == 0 && (data.Contains("MEMORIESLIST") || data.Contains("CATEGORYLIST") || data.Contains("SOURCEDEVICELIST") || data.Contains("MENU")))
+				lock (contextTable)
 				{
-					//Go ahead and try to map the buttons if these totally new lists has arrived
-					updateType = 1;
-				}
+					int updateType = stateManager.ParseXML(data, socketId);
+					if (updateType == 0 && (data.Contains("MEMORIESLIST") || data.Contains("CATEGORYLIST") || data.Contains("SOURCEDEVICELIST") || data.Contains("MENU")))
+					{
+						//Go ahead and try to map the buttons if these totally new lists has arrived
+						updateType = 1;
+					}
 
-				//Update the Stream Deck buttons
-				if (updateType > 0)
-				{
-					buttonManager.SetButtonStates(Manager, stateManager, contextTable, updateType);
+					//Update the Stream Deck buttons
+					if (updateType > 0)
+					{
+						buttonManager.SetButtonStates(Manager, stateManager, contextTable, updateType);
+					}
 				}
 			}
 		}
@@ -104,11 +107,14 @@ namespace GalveRia
 		public override async Task OnDidReceiveSettings(StreamDeckEventPayload args)
 		{
 			await base.OnDidReceiveSettings(args);
-			//Update contexttable
-			UpdateContextTable(args.context);
+			lock (contextTable)
+			{
+				//Update contexttable
+				UpdateContextTable(args.context);
 
-			//redraw buttons
-			buttonManager.SetButtonStates(Manager, stateManager, contextTable, 3);
+				//redraw buttons
+				buttonManager.SetButtonStates(Manager, stateManager, contextTable, 3);
+			}
 		}
 
 		/// <summary>
@@ -148,14 +154,17 @@ namespace GalveRia
 			//At the very least, let the user know that they need to receive settings from Stream Deck
 			await Manager.ShowAlertAsync(args.context);
 
-			//context table update in onReceiveSettings
-			UpdateContextTable(args.context);
-			buttonManager.ClearImgCache();
-			buttonManager.SetButtonStates(Manager, stateManager, contextTable, 3);
+			lock (contextTable)
+			{
+				//context table update in onReceiveSettings
+				UpdateContextTable(args.context);
+				buttonManager.ClearImgCache();
+				buttonManager.SetButtonStates(Manager, stateManager, contextTable, 3);
 
-			//Try to connect again since the panel app might have started after
-			//the plugin is running
-			AttemptConnection();
+				//Try to connect again since the panel app might have started after
+				//the plugin is running
+				AttemptConnection();
+			}
 
 			//this needs to be slowed down and done with a timer
 			if (!initialStateTimer.Enabled)
@@ -188,7 +197,10 @@ namespace GalveRia
 
 		private void InitialStateTimer_Elapsed(object sender, ElapsedEventArgs e)
 		{
-			AttemptConnection();
+			lock (contextTable)
+			{
+				AttemptConnection();
+			}
 		}
 
 		private void AttemptConnection()

@@ -99,6 +99,7 @@ public class PanelSocketClient
 			connecting = true;
 
 			try {
+				m_clientSocket?.Close(); // the previous socket, if any
 				// Create The Socket
 				m_clientSocket = new Socket(AddressFamily.InterNetwork,SocketType.Stream, ProtocolType.Tcp);
 
@@ -135,10 +136,10 @@ public class PanelSocketClient
 	}
 
 	public void DisconnectClient() {
-		if (m_clientSocket != null && m_clientSocket.Connected) {
+		if (m_clientSocket != null) {
 			try {
 				Debug.WriteLine("Disconnecting client");
-				m_clientSocket.Shutdown(SocketShutdown.Both);
+				if (m_clientSocket.Connected) m_clientSocket.Shutdown(SocketShutdown.Both);
 				m_clientSocket.Close();
 				m_clientSocket = null;
 			} catch (Exception e) {
@@ -215,7 +216,7 @@ public void OnDataReceived(IAsyncResult asyn) {
 	}
 
 	public void SendPing() {
-		Send("<PING>1</PING>\0");
+		Send("<PING>1</PING>");
 	}
 
 	public void Send(string text) {

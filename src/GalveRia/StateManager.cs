@@ -132,23 +132,23 @@ namespace GalveRia
                                 XmlNodeList stateNodes = stateTreeNode.SelectNodes("STATE");
                                 if (stateNodes.Count > 0)
                                 {
-                                    stateChanged = ParseStates(stateNodes, socketId);
+                                    stateChanged |= ParseStates(stateNodes, socketId);
                                 }
                                 stateNodes = stateTreeNode.SelectNodes("ST");
                                 if (stateNodes.Count > 0)
                                 {
-                                    stateChanged = ParseStates(stateNodes, socketId);
+                                    stateChanged |= ParseStates(stateNodes, socketId);
                                 }
 
                                 XmlNodeList panelStateNodes = stateTreeNode.SelectNodes("PANELSTATE");
                                 if (panelStateNodes.Count > 0)
                                 {
-                                    panelStateChanged = ParsePanelStates(panelStateNodes, socketId);
+                                    panelStateChanged |= ParsePanelStates(panelStateNodes, socketId);
                                 }
                                 panelStateNodes = stateTreeNode.SelectNodes("PS");
                                 if (panelStateNodes.Count > 0)
                                 {
-                                    panelStateChanged = ParsePanelStates(panelStateNodes, socketId);
+                                    panelStateChanged |= ParsePanelStates(panelStateNodes, socketId);
                                 }
                             }
                         }

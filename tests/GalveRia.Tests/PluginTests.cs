@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
@@ -102,6 +104,15 @@ namespace GalveRia.Tests
                 int mark = fx.Send("keyUp", "nopanel", (int)Commands.SET_PREVIEW_SOURCE, "3");
                 // well before the plugin's next reconnection attempt, which alerts every key
                 fx.WaitFor(mark, "showAlert", "nopanel", timeout: 700);
+
+                // the next attempt closes the failed one's socket, and destroying the client closes its own
+                Socket failed = PanelSocketClientFactory.Instance.getSocket(PluginFixture.SocketId).m_clientSocket;
+                for (DateTime end = DateTime.Now.AddSeconds(3); !failed.SafeHandle.IsClosed && DateTime.Now < end; Thread.Sleep(20)) { }
+                Assert.True(failed.SafeHandle.IsClosed);
+                Thread.Sleep(100);
+                failed = PanelSocketClientFactory.Instance.getSocket(PluginFixture.SocketId).m_clientSocket;
+                PanelSocketClientFactory.Instance.DestroySocket(PluginFixture.SocketId);
+                Assert.True(failed.SafeHandle.IsClosed);
             }
             finally
             {
@@ -219,6 +230,12 @@ namespace GalveRia.Tests
             mark = fx.Mark();
             fx.SendPanel("<STATETREE><PS ID=\"1\">1</PS><ST ID=\"57\">0</ST></STATETREE>");
             fx.WaitForTitle(mark, "pixpad1", "Level 1");
+
+            // an item's menu index stands over its store index
+            mark = fx.Mark();
+            fx.SendPanel("<MENU><BI MENUINDEX=\"12\" INDEX=\"0\">Stored</BI><DV MENUINDEX=\"13\" INDEX=\"1\">Deck</DV></MENU>");
+            fx.WaitForTitle(mark, "pixpad1", "Stored");
+            fx.WaitForTitle(mark, "pixpad2", "Deck");
         }
 
         [Fact]
@@ -233,6 +250,13 @@ namespace GalveRia.Tests
             mark = fx.Mark();
             fx.SendPanel("<STATETREE><ST ID=\"1\">91</ST><ST ID=\"57\">0</ST></STATETREE>");
             fx.WaitForColour(mark, "ping", "Red");
+
+            // the socket's own ping ends with one NUL, as every message does
+            panelMark = fx.PanelMark();
+            PanelSocketClientFactory.Instance.getSocket(PluginFixture.SocketId).SendPing();
+            int sent = fx.WaitForPanel(panelMark, "<PING>1</PING>");
+            Thread.Sleep(100);
+            Assert.DoesNotContain("", fx.PanelMessages(sent));
         }
     }
 }

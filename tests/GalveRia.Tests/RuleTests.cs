@@ -51,6 +51,9 @@ namespace GalveRia.Tests
             Assert.Equal(2, stateManager.ParseXML("<STATETREE><PS ID=\"0\">2</PS><PS ID=\"1\">0</PS></STATETREE>", socketId));
             Assert.Equal(0, stateManager.ParseXML("<STATETREE><ST ID=\"1\">52</ST><PS ID=\"0\">2</PS></STATETREE>", socketId));
             Assert.Equal(3, stateManager.ParseXML("<STATETREE><ST ID=\"1\">53</ST><PS ID=\"0\">3</PS></STATETREE>", socketId));
+            // a change in the long-named nodes counts though the short-named ones after it change nothing
+            Assert.Equal(3, stateManager.ParseXML("<STATETREE><STATE ID=\"1\">54</STATE><ST ID=\"1\">54</ST>"
+                + "<PANELSTATE ID=\"0\">4</PANELSTATE><PS ID=\"0\">4</PS></STATETREE>", socketId));
         }
 
         [Fact]
